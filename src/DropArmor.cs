@@ -1,0 +1,67 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Armor pickup: drifts, bounces off walls and expires like the other drops.
+/// </summary>
+public class DropArmor : MonoBehaviour{
+	
+	private Transform thisT;
+	private Renderer thisR;
+	private Vector3 dir;
+	private float vel;
+	
+	private void Awake () {
+		thisT = transform;
+		thisR = GetComponent<Renderer>();
+		gameObject.SetActive(false);
+	}
+	private void OnEnable () {
+		thisR.enabled = true ;
+		dir = new Vector3(Random.Range(0,360), Random.Range(0,360), 0);
+		
+		//velocidad
+		vel = Random.Range(12,50);
+		
+		//desactivar
+		StartCoroutine("Deactivate");
+		
+		//moverse
+		StartCoroutine("Move");
+	}
+	private IEnumerator Move () {
+		while (true) {
+			dir.z=0;
+			thisT.position = Vector3.MoveTowards(thisT.position, thisT.position + dir, vel*Time.deltaTime);
+			yield return null;
+		}
+	}
+	private void OnTriggerEnter (Collider other) {
+		if (other.gameObject.tag == "Ship") {
+            AudioFx.audioFX.PickUp();
+            // Assumes the Ship-tagged collider carries ShipMovement; without it this call throws.
+            other.gameObject.GetComponent<ShipMovement>().RestoreArmor();
+			gameObject.SetActive(false);
+		}
+		//sentido
+		if (other.gameObject.tag == "Lateral") {
+			dir.x *= -1;
+		}
+		if (other.gameObject.tag == "Horizontal") {
+			dir.y *= -1;
+		}
+	}
+	//++++ desactivar ++++++
+	private IEnumerator Deactivate () {
+		// Total lifetime is 15 seconds plus 2 seconds of blinking.
+		yield return new WaitForSeconds(15);
+		//efecto
+		for (int i=0; i< 10; i++) {
+			thisR.enabled = false;
+			yield return new WaitForSeconds(0.1f);
+			thisR.enabled = true;
+			yield return new WaitForSeconds(0.1f);
+		}
+		gameObject.SetActive(false);
+	}
+}

@@ -33,6 +33,6 @@ public class PauseButton : MonoBehaviour {
 		}
 
 		plane.material.SetTextureOffset ("_MainTex", new Vector2 (0.375f, 0.75f));
-		MainMenu.SendMessage ("ChangeMenu", 10);
+		MainMenu.SendMessage ("ButtonPause");
 	}
 }

@@ -265,7 +265,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		else if (String.Equals(args.purchasedProduct.definition.id, SKU_DAMAGE, StringComparison.Ordinal))
 		{
 			GV.damageX = 1.5f;
-			PlayerPrefs.SetFloat ("BuyDamage",1.5f);
+			PlayerPrefs.SetInt ("BuyDamage",1);
 
 			Analytics.Transaction(args.purchasedProduct.definition.id + "Damage",args.purchasedProduct.metadata.localizedPrice,args.purchasedProduct.metadata.isoCurrencyCode,args.purchasedProduct.receipt,args.purchasedProduct.transactionID);
 			OffPubilis ();
@@ -273,7 +273,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		else if (String.Equals(args.purchasedProduct.definition.id, SKU_SHIELD, StringComparison.Ordinal))
 		{
 			GV.shield = 200f;
-			PlayerPrefs.SetInt ("BuyShield",200);
+			PlayerPrefs.SetInt ("BuyShield",1);
 
 			Analytics.Transaction(args.purchasedProduct.definition.id + "Shield",args.purchasedProduct.metadata.localizedPrice,args.purchasedProduct.metadata.isoCurrencyCode,args.purchasedProduct.receipt,args.purchasedProduct.transactionID);
 			OffPubilis ();
@@ -281,7 +281,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		else if (String.Equals(args.purchasedProduct.definition.id, SKU_ARMOR, StringComparison.Ordinal))
 		{
 			GV.armor = 200f;
-			PlayerPrefs.SetInt ("BuyArmor",200);
+			PlayerPrefs.SetInt ("BuyArmor",1);
 
 			Analytics.Transaction(args.purchasedProduct.definition.id + "Armor",args.purchasedProduct.metadata.localizedPrice,args.purchasedProduct.metadata.isoCurrencyCode,args.purchasedProduct.receipt,args.purchasedProduct.transactionID);
 			OffPubilis ();
@@ -289,7 +289,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		else if (String.Equals(args.purchasedProduct.definition.id, SKU_SPEED, StringComparison.Ordinal))
 		{
 			GV.speedX = 1.5f;
-			PlayerPrefs.SetFloat ("BuySpeed",1.5f);
+			PlayerPrefs.SetInt ("BuySpeed",1);
 
 			Analytics.Transaction(args.purchasedProduct.definition.id + "Speed",args.purchasedProduct.metadata.localizedPrice,args.purchasedProduct.metadata.isoCurrencyCode,args.purchasedProduct.receipt,args.purchasedProduct.transactionID);
 			OffPubilis ();
@@ -297,7 +297,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		else if (String.Equals(args.purchasedProduct.definition.id, SKU_AOE, StringComparison.Ordinal))
 		{
 			GV.w_AOE = 6;
-			PlayerPrefs.SetInt ("BuyAOE",6);
+			PlayerPrefs.SetInt ("BuyAOE",1);
 
 			Analytics.Transaction(args.purchasedProduct.definition.id + "AOE",args.purchasedProduct.metadata.localizedPrice,args.purchasedProduct.metadata.isoCurrencyCode,args.purchasedProduct.receipt,args.purchasedProduct.transactionID);
 			OffPubilis ();

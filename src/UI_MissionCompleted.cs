@@ -123,7 +123,7 @@ public class UI_MissionCompleted : MonoBehaviour {
 				yield return null;
 			}
 		}
-		credits.text = GV.score.ToString();
+		credits.text = (misionScore + GV.score).ToString();
 		audioVol.Stop ();
 		exitB.interactable = true;
 		buttonL.interactable = true;

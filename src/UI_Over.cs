@@ -181,7 +181,7 @@ public class UI_Over : MonoBehaviour
 		if(GV.nLanguage == "ENGLISH")
 		{
 			text = "I've got " + (GV.score + 1000).ToString() + " points playing Deep Space Invaders";
-		}else if(GV.nLanguage == "ENGLISH")
+		}else if(GV.nLanguage == "SPANISH")
 		{
 			text = "He conseguido " + (GV.score + 1000).ToString() + " puntos jugando a Invasores del Espacio Profundo";
 		}

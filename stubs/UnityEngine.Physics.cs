@@ -1,6 +1,7 @@
-// Stand-in for the engine's physics (UnityEngine: Collider, Physics.Raycast, RaycastHit,
-// LayerMask), plain: each collider is a circle in the x-y play plane whose radius the host sets,
-// scaled by its object's scale. Colliders of one object tree never touch each other.
+// Stand-in for the engine's physics (UnityEngine: Collider, Physics.Raycast, IgnoreLayerCollision,
+// RaycastHit, LayerMask), plain: each collider is a circle in the x-y play plane whose radius the
+// host sets, scaled by its object's scale. Colliders of one object tree, or on two layers the host
+// told to ignore each other, never touch.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +29,13 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
+		static readonly bool[,] ignored = new bool[32, 32];
+		/// <summary>The layer collision matrix: colliders on these two layers never touch.</summary>
+		public static void IgnoreLayerCollision (int layer1, int layer2, bool ignore = true) {
+			ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
+		}
+		public static bool GetIgnoreLayerCollision (int layer1, int layer2) { return ignored[layer1, layer2]; }
+
 		static List<Collider> Active () {
 			List<Collider> list = new List<Collider> ();
 			foreach (GameObject g in Engine.objects.ToArray ())
@@ -46,7 +54,8 @@ namespace UnityEngine {
 				for (int j = i + 1; j < cols.Count; j++) {
 					Vector3 pj = cols[j].transform.position;
 					float dx = pi.x - pj.x, dy = pi.y - pj.y, r = ri + cols[j].WorldRadius;
-					if (dx * dx + dy * dy < r * r && cols[j].transform.root != rooti) now.Add ((cols[i], cols[j]));
+					if (dx * dx + dy * dy < r * r && cols[j].transform.root != rooti
+						&& !ignored[cols[i].gameObject.layer, cols[j].gameObject.layer]) now.Add ((cols[i], cols[j]));
 				}
 			}
 			foreach ((Collider a, Collider b) in now) {

@@ -28,8 +28,8 @@ public static partial class Prefabs {
 		});
 		Engine.RegisterPrefab ("Add/P1_ShipAdd0", () => { GameObject g = AddGun<AddSmothFollow> ("P1_ShipAdd0"); Host.Add<Weapon3> (g, c => { c.spawnPointL = SpreadL (g.transform); c.spawnPointR = SpreadR (g.transform); }); return g; });
 		Engine.RegisterPrefab ("Add/P2_ShipAdd0", () => { GameObject g = AddGun<AddSmothFollowP2> ("P2_ShipAdd0"); Host.Add<Weapon3P2> (g, c => { c.spawnPointL = SpreadL (g.transform); c.spawnPointR = SpreadR (g.transform); }); return g; });
-		Engine.RegisterPrefab ("Add/P1_ShipAdd1", () => { GameObject g = AddGun<AddSmothFollow> ("P1_ShipAdd1"); Transform[] p = Points (g.transform, -12, 6, 0, 12, 6, 0); Host.Add<Weapon4> (g, c => { c.spawnPointL = p[0]; c.spawnPointR = p[1]; }); return g; });
-		Engine.RegisterPrefab ("Add/P2_ShipAdd1", () => { GameObject g = AddGun<AddSmothFollowP2> ("P2_ShipAdd1"); Transform[] p = Points (g.transform, -12, 6, 0, 12, 6, 0); Host.Add<Weapon4P2> (g, c => { c.spawnPointL = p[0]; c.spawnPointR = p[1]; }); return g; });
+		Engine.RegisterPrefab ("Add/P1_ShipAdd1", () => { GameObject g = AddGun<AddSmothFollow> ("P1_ShipAdd1"); Transform[] p = Points (g.transform, -12, 6, 0, 12, 6, 0); Up (p); Host.Add<Weapon4> (g, c => { c.spawnPointL = p[0]; c.spawnPointR = p[1]; }); return g; });
+		Engine.RegisterPrefab ("Add/P2_ShipAdd1", () => { GameObject g = AddGun<AddSmothFollowP2> ("P2_ShipAdd1"); Transform[] p = Points (g.transform, -12, 6, 0, 12, 6, 0); Up (p); Host.Add<Weapon4P2> (g, c => { c.spawnPointL = p[0]; c.spawnPointR = p[1]; }); return g; });
 		// The ray gun: a line from the gun to the nearest "ObjDestroy" enemy.
 		Engine.RegisterPrefab ("Add/P1_ShipAdd2", () => { GameObject g = AddGun<AddSmothFollow> ("P1_ShipAdd2"); GameObject r = Host.Obj ("Ray", g.transform); Host.Add<LineRenderer> (r); Host.Add<Weapon5> (r, c => c.damage = 5); return g; });
 		Engine.RegisterPrefab ("Add/P2_ShipAdd2", () => { GameObject g = AddGun<AddSmothFollowP2> ("P2_ShipAdd2"); GameObject r = Host.Obj ("Ray", g.transform); Host.Add<LineRenderer> (r); Host.Add<Weapon5P2> (r, c => c.damage = 5); return g; });
@@ -69,6 +69,9 @@ public static partial class Prefabs {
 		}
 		return p;
 	}
+
+	/// <summary>Homing rockets fly along their forward: point it up the screen.</summary>
+	static void Up (Transform[] p) { foreach (Transform t in p) t.localRotation = Quaternion.Euler (-90, 0, 0); }
 
 	/// <summary>A jet flame under the model: a line with the sheet animation.</summary>
 	static LineRenderer[] Jets (GameObject g) {

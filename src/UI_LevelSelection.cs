@@ -24,8 +24,7 @@ public class UI_LevelSelection : MonoBehaviour {
 	///</summary>
 	void Awake () {
 		//Inicializar misiones base de datos
-		GV.misionSelection = 0;
-		// Slot 0 is shown first each time this screen wakes.
+		// The selection is kept for OnEnable, which rerolls the slot just played, then shows slot 0.
 		GV.misionBack = GV.misionSelection;
 
 		//Array mensaje de misiones

@@ -471,6 +471,7 @@ public class UI_Menu : MonoBehaviour {
 			AdmobIniBanner.AIB.Exit();
 	}
 	public void PlayMP () {
+		GV.gameMode = 2;
 		StartCoroutine(LoadLevel("Game"));
 	}
 

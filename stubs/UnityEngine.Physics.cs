@@ -58,13 +58,14 @@ namespace UnityEngine {
 						&& !ignored[cols[i].gameObject.layer, cols[j].gameObject.layer]) now.Add ((cols[i], cols[j]));
 				}
 			}
+			HashSet<(Collider, Collider)> before = new HashSet<(Collider, Collider)> (touching);
+			touching.Clear ();
+			touching.UnionWith (now);
 			foreach ((Collider a, Collider b) in now) {
-				string message = touching.Contains ((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
+				string message = before.Contains ((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
 				Send (a, b, message);
 				Send (b, a, message);
 			}
-			touching.Clear ();
-			touching.UnionWith (now);
 		}
 		static void Send (Collider to, Collider other, string message) {
 			if (!to.enabled || !to.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy) return;

@@ -133,6 +133,7 @@ namespace UnityEngine.Purchasing {
 					product.transactionID = "transaction-" + product.definition.id;
 					listener.ProcessPurchase (new PurchaseEventArgs { purchasedProduct = product });
 				} else {
+					UnityEngine.Debug.Log ("Store: payment declined for " + product.definition.id);
 					listener.OnPurchaseFailed (product, PurchaseFailureReason.PaymentDeclined);
 				}
 			}

@@ -21,40 +21,40 @@ public static partial class Prefabs {
 		// SP's pooled templates, built as prefabs under their pool index.
 		for (int i = 0; i < Pools; i++) { int k = i; Engine.RegisterPrefab ("Pool/" + k, () => Pool (k)); }
 
-		Reg ("Ammo/Bullet5", () => Wave<ShotAOE> ("Bullet5", "AOE_Bullet"));
-		Reg ("Ammo/Bullet6", () => Wave<ShotReloadAOE> ("Bullet6", "AOE_Reload"));
-		Reg ("Ammo/Drop_WeaponP", () => Drop<DropChangeP> ("Drop_WeaponP", 0));
-		Reg ("Ammo/Drop_WeaponS", () => Drop<DropChangeS> ("Drop_WeaponS", 1));
-		Reg ("Ammo/Drop_Plus", () => Drop<DropPlus> ("Drop_Plus", 2));
-		Reg ("Ammo/Drop_Energy", () => Drop<DropEnergy> ("Drop_Energy", 3));
-		Reg ("Ammo/Drop_Armor", () => Drop<DropArmor> ("Drop_Armor", 4));
-		Reg ("Ammo/Drop_AOE", () => Drop<DropAOE> ("Drop_AOE", 5));
-		Reg ("Ammo/PlayerExplosion", () => Blast<PlayerExplosion> ("PlayerExplosion"));
-		Reg ("Ammo/PlayerExplosionP2", () => Blast<PlayerExplosionP2> ("PlayerExplosionP2"));
+		Engine.RegisterPrefab ("Ammo/Bullet5", () => Wave<ShotAOE> ("Bullet5", "AOE_Bullet"));
+		Engine.RegisterPrefab ("Ammo/Bullet6", () => Wave<ShotReloadAOE> ("Bullet6", "AOE_Reload"));
+		Engine.RegisterPrefab ("Ammo/Drop_WeaponP", () => Drop<DropChangeP> ("Drop_WeaponP", 0));
+		Engine.RegisterPrefab ("Ammo/Drop_WeaponS", () => Drop<DropChangeS> ("Drop_WeaponS", 1));
+		Engine.RegisterPrefab ("Ammo/Drop_Plus", () => Drop<DropPlus> ("Drop_Plus", 2));
+		Engine.RegisterPrefab ("Ammo/Drop_Energy", () => Drop<DropEnergy> ("Drop_Energy", 3));
+		Engine.RegisterPrefab ("Ammo/Drop_Armor", () => Drop<DropArmor> ("Drop_Armor", 4));
+		Engine.RegisterPrefab ("Ammo/Drop_AOE", () => Drop<DropAOE> ("Drop_AOE", 5));
+		Engine.RegisterPrefab ("Ammo/PlayerExplosion", () => Blast<PlayerExplosion> ("PlayerExplosion"));
+		Engine.RegisterPrefab ("Ammo/PlayerExplosionP2", () => Blast<PlayerExplosionP2> ("PlayerExplosionP2"));
 
-		Reg ("Enemys/Enemy0", () => { GameObject g = Foe ("Enemy0", 6); Host.Add<EnemyAI_0> (g, a => a.spawnPos = Pt (g, 0, -6)); return g; });
-		Reg ("Enemys/Enemy2", () => Enemy2 ("Enemy2", -1));
-		Reg ("Enemys/Enemy3", () => Enemy2 ("Enemy3", 1));
-		Reg ("Enemys/Enemy4", () => Enemy4 ("Enemy4", -1));
-		Reg ("Enemys/Enemy5", () => Enemy4 ("Enemy5", 1));
-		Reg ("Enemys/Enemy6", () => {
+		Engine.RegisterPrefab ("Enemys/Enemy0", () => { GameObject g = Foe ("Enemy0", 6); Host.Add<EnemyAI_0> (g, a => a.spawnPos = Pt (g, 0, -6)); return g; });
+		Engine.RegisterPrefab ("Enemys/Enemy2", () => Enemy2 ("Enemy2", -1));
+		Engine.RegisterPrefab ("Enemys/Enemy3", () => Enemy2 ("Enemy3", 1));
+		Engine.RegisterPrefab ("Enemys/Enemy4", () => Enemy4 ("Enemy4", -1));
+		Engine.RegisterPrefab ("Enemys/Enemy5", () => Enemy4 ("Enemy5", 1));
+		Engine.RegisterPrefab ("Enemys/Enemy6", () => {
 			GameObject g = Foe ("Enemy6", 12);
 			Host.Add<EnemyAI_6> (g, a => { a.roketPosL = Pt (g, -10, 0, -60); a.roketPosR = Pt (g, 10, 0, 60); a.bulletPos = Pt (g, 0, -10); });
 			return g;
 		});
 		// Its path is an animation clip (art: it stays where it is); it lays mines from both sides.
-		Reg ("Enemys/Enemy7", () => {
+		Engine.RegisterPrefab ("Enemys/Enemy7", () => {
 			GameObject g = Foe ("Enemy7", 8);
 			Host.Add<Animation> (g);
 			Host.Add<EnemyAI_7> (g, a => { a.spawnL = Pt (g, -6, 0); a.spawnR = Pt (g, 6, 0); });
 			return g;
 		});
-		Reg ("Enemys/Enemy9", () => { GameObject g = Foe ("Enemy9", 5); Host.Add<EnemyAI_9> (g, a => a.spawnPos = Pt (g, 0, -5)); return g; });
-		Reg ("Enemys/Enemy10", Enemy10);
-		Reg ("Enemys/Enemy11", () => { GameObject g = Foe ("Enemy11", 6); Host.Add<EnemyAI_11> (g, a => a.spawnPos = new[] { Pt (g, -4, -5), Pt (g, 4, -5) }); return g; });
-		Reg ("Enemys/Enemy12", Enemy12);
-		Reg ("Enemys/Enemy13", () => { GameObject g = Foe ("Enemy13", 6); Host.Add<EnemyAI_13> (g, a => a.spawnPos = Pt (g, 0, -6)); return g; });
-		Reg ("Enemys/Enemy14", () => {
+		Engine.RegisterPrefab ("Enemys/Enemy9", () => { GameObject g = Foe ("Enemy9", 5); Host.Add<EnemyAI_9> (g, a => a.spawnPos = Pt (g, 0, -5)); return g; });
+		Engine.RegisterPrefab ("Enemys/Enemy10", Enemy10);
+		Engine.RegisterPrefab ("Enemys/Enemy11", () => { GameObject g = Foe ("Enemy11", 6); Host.Add<EnemyAI_11> (g, a => a.spawnPos = new[] { Pt (g, -4, -5), Pt (g, 4, -5) }); return g; });
+		Engine.RegisterPrefab ("Enemys/Enemy12", Enemy12);
+		Engine.RegisterPrefab ("Enemys/Enemy13", () => { GameObject g = Foe ("Enemy13", 6); Host.Add<EnemyAI_13> (g, a => a.spawnPos = Pt (g, 0, -6)); return g; });
+		Engine.RegisterPrefab ("Enemys/Enemy14", () => {
 			GameObject g = Host.Obj ("Enemy14");
 			EnemyAI_14 ai = Host.Add<EnemyAI_14> (g);
 			for (int i = 0; i < 3; i++) {
@@ -64,17 +64,17 @@ public static partial class Prefabs {
 			}
 			return g;
 		});
-		Reg ("Enemys/Enemy15", () => {
+		Engine.RegisterPrefab ("Enemys/Enemy15", () => {
 			GameObject g = Foe ("Enemy15", 12);
 			Host.Add<EnemyAI_15> (g, a => { for (int i = 0; i < 4; i++) a.spawnPos[i] = Pt (g, 6 * i - 9, -10); });
 			return g;
 		});
-		Reg ("Enemys/Enemy16", () => { GameObject g = Foe ("Enemy16", 7); Host.Add<EnemyAI_16> (g, a => { a.spawnPosL = Pt (g, -5, -6); a.spawnPosR = Pt (g, 5, -6); }); return g; });
-		Reg ("Enemys/Enemy17", () => { GameObject g = Foe ("Enemy17", 12); Host.Add<EnemyAI_17> (g, a => a.spawnPos = Pt (g, 0, -12)); return g; });
+		Engine.RegisterPrefab ("Enemys/Enemy16", () => { GameObject g = Foe ("Enemy16", 7); Host.Add<EnemyAI_16> (g, a => { a.spawnPosL = Pt (g, -5, -6); a.spawnPosR = Pt (g, 5, -6); }); return g; });
+		Engine.RegisterPrefab ("Enemys/Enemy17", () => { GameObject g = Foe ("Enemy17", 12); Host.Add<EnemyAI_17> (g, a => a.spawnPos = Pt (g, 0, -12)); return g; });
 		for (int i = 0; i < 5; i++) {
 			int k = i;
 			// Rocks of five sizes, each showing its own cell of the sheet.
-			Reg ("Enemys/Enemy17Add" + k, () => {
+			Engine.RegisterPrefab ("Enemys/Enemy17Add" + k, () => {
 				GameObject g = Foe ("Enemy17Add" + k, 4 + k);
 				Host.Add<Renderer> (g);
 				Host.Add<T_Distributor> (g, d => { d.amountX = 8; d.amountY = 8; d.posX = k; });
@@ -82,24 +82,24 @@ public static partial class Prefabs {
 				return g;
 			});
 		}
-		Reg ("Enemys/Enemy18", Enemy18);
-		Reg ("Enemys/Transporter", () => {
+		Engine.RegisterPrefab ("Enemys/Enemy18", Enemy18);
+		Engine.RegisterPrefab ("Enemys/Transporter", () => {
 			GameObject g = Foe ("Transporter", 12);
 			Host.Add<EnemyTransporter> (g);
 			LineRenderer[] j = Flames (g, 4);
 			Host.Add<EnemyMovementX> (g, m => { m.JetY_Plus = j[0]; m.JetY_Less = j[1]; m.JetX_Plus = j[2]; m.JetX_Less = j[3]; });
 			return g;
 		});
-		Reg ("Enemys/EnemyFinal0", EnemyFinal0);
+		Engine.RegisterPrefab ("Enemys/EnemyFinal0", EnemyFinal0);
 		// The boss's big shot (never pooled: it only turns itself off).
-		Reg ("Enemys/EnemyFinalBullet0", () => {
+		Engine.RegisterPrefab ("Enemys/EnemyFinalBullet0", () => {
 			GameObject g = Host.Obj ("EnemyFinalBullet0");
 			Host.Col (g, 4, LFoeShot);
 			Sheet<T_SurikenSimple> (g);
 			Host.Add<E_BulletBlueNoColl> (g, b => b.damage = 60);
 			return g;
 		});
-		Reg ("Enemys/EnemyMine", () => {
+		Engine.RegisterPrefab ("Enemys/EnemyMine", () => {
 			GameObject g = Foe ("EnemyMine", 3);
 			GameObject light = Host.Obj ("Light", g.transform);
 			Host.Add<Renderer> (light);
@@ -145,7 +145,6 @@ public static partial class Prefabs {
 	static readonly Color32 Blue = new Color32 (80, 160, 255, 255), Green = new Color32 (90, 255, 120, 255),
 		Orange = new Color32 (255, 150, 40, 255), Pink = new Color32 (255, 90, 200, 255);
 
-	static void Reg (string path, Func<GameObject> build) { Engine.RegisterPrefab (path, build); }
 	/// <summary>Sets a public field by name when the component has it with that type.</summary>
 	static void Set (Component c, string field, object value) {
 		var f = c.GetType ().GetField (field);

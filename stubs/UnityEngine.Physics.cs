@@ -34,7 +34,6 @@ namespace UnityEngine {
 		public static void IgnoreLayerCollision (int layer1, int layer2, bool ignore = true) {
 			ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
 		}
-		public static bool GetIgnoreLayerCollision (int layer1, int layer2) { return ignored[layer1, layer2]; }
 
 		static List<Collider> Active () {
 			List<Collider> list = new List<Collider> ();

@@ -265,7 +265,8 @@ public static partial class Prefabs {
 	static GameObject Flash<T> (GameObject parent, float y = 0, Action<T> init = null) where T : Component, new () {
 		GameObject f = Host.Obj ("Flash", parent.transform);
 		f.transform.localPosition = new Vector3 (0, y, 0);
-		init?.Invoke (Sheet<T> (f));
+		T sheet = Sheet<T> (f);
+		init?.Invoke (sheet);
 		return f;
 	}
 

@@ -46,9 +46,9 @@ public class Joystick : MonoBehaviour {
 	void TweakJoystick(Vector3 desiredPosition){
 		ScreenPointToRelativeFrustumPoint (desiredPosition);
 		float speed = Vector3.Distance (thisT.position, screenPointInUnits);
-		// Smoothing time grows with distance and with the speed upgrade; e.g. 40 units away with
-		// speedX 1.5 gives 0.3 s.
-		thisT.position = Vector3.SmoothDamp (thisT.position, screenPointInUnits, ref velocity, 0.005f * speed * GV.speedX);
+		// Smoothing time grows with distance and shrinks with the speed upgrade; e.g. 40 units away
+		// with speedX 1.5 gives 0.13 s.
+		thisT.position = Vector3.SmoothDamp (thisT.position, screenPointInUnits, ref velocity, 0.005f * speed / GV.speedX);
 		GV.playerPos = new Vector3 (thisT.position.x, thisT.position.y+20, thisT.position.z);
 
 		if (GV.gameMode == 2 && (bool)GPGS_Manager.mp_Manager) {

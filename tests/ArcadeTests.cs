@@ -63,7 +63,7 @@ public class ArcadeTests {
 		Play.Do ("wait 1.5");
 		GV.speedX = 1.5f;
 		Play.Do ("touch 240 600", "wait 0.2");
-		Assert.InRange (40 - player.position.x, 1, quick - 1);
+		Assert.InRange (40 - player.position.x, quick + 1, 40);
 	}
 
 	[Fact] // Job 13
@@ -238,13 +238,23 @@ public class ArcadeTests {
 
 	[Fact] // Job 25
 	public void TheEffectsRunOnTheirObjectsThroughPlayAndKills () {
-		ToGame ();
+		ToGame (1e6f);
 		Transform cam = Play.Obj ("MainCamera").transform;
 		Image flash = Play.Obj ("FlashExplosion").GetComponent<Image> ();
 		Material jet = Play.Obj ("P1_Ship0(Clone)").GetComponent<PlayerMove> ().jet[0].material;
 		var saw = new HashSet<string> ();
 		var frames = new HashSet<Vector2> ();
-		for (int f = 0; f < 2500; f++) {
+		EnemySpawn spawn = Play.Get<EnemySpawn> ();
+		MethodInfo kind = typeof (EnemySpawn).GetMethod ("Spawn", BindingFlags.NonPublic | BindingFlags.Instance);
+		for (int f = 0; f < 3000; f++) {
+			// From 50 s: a laser ship, with the ship kept under it and out of its reach, and the boss.
+			if (f == 2500) {
+				AudioSource music = Play.Obj ("UI_Level").GetComponent<AudioSource> ();
+				Assert.True (music.isPlaying && music.clip.name == "song0");
+				GV.damageX = 0;
+				foreach (int k in new[] { 2, 17 }) spawn.StartCoroutine ((IEnumerator)kind.Invoke (spawn, new object[] { k }));
+			}
+			if (f > 2500 && f % 25 == 0 && SP.enemyType[2][0].gameObject.activeSelf) Input.Press (240 + 4 * SP.enemyType[2][0].position.x, 300);
 			Host.Frame ();
 			frames.Add (jet.mainTextureOffset);
 			if (cam.position != new Vector3 (0, 0, 800)) saw.Add ("shake");
@@ -255,13 +265,13 @@ public class ArcadeTests {
 				if (g.name.StartsWith ("Remains") && t.localScale.x < 2 && t.localPosition.magnitude > 1) saw.Add ("debris");
 				if (g.name == "Caution" && g.GetComponent<Image> ().color.a is float a && a >= 0.25f && a <= 0.75f) saw.Add ("caution");
 				if (g.name.StartsWith ("Hit6") && t.eulerAngles.z != 0) saw.Add ("spark");
+				if (g.GetComponent<T_SurikenScale> () && t.localScale.x > 1) saw.Add ("scale");
+				if (g.GetComponent<T_SurikenLookAt> () && t.localScale.x > 1) saw.Add ("lookat");
 			}
 		}
-		Assert.Equal (new[] { "caution", "debris", "flash", "ring", "shake", "spark" }, saw.OrderBy (x => x));
+		Assert.Equal (new[] { "caution", "debris", "flash", "lookat", "ring", "scale", "shake", "spark" }, saw.OrderBy (x => x));
 		Assert.Equal (8, frames.Count);
 		Assert.Equal (new Vector2 (0.5f, 0.5f), SP.drop[2].GetComponent<Renderer> ().material.mainTextureOffset);
 		Assert.True (Played ("shipExplosion") > 0);
-		AudioSource music = Play.Obj ("UI_Level").GetComponent<AudioSource> ();
-		Assert.True (music.isPlaying && music.clip.name == "song0");
 	}
 }

@@ -55,6 +55,11 @@ public class Purchaser : MonoBehaviour, IStoreListener
 			// Begin to configure our connection to Purchasing
 			InitializePurchasing();
 		}
+		// Already set up in an earlier scene: fill this shop's prices from the kept references.
+		else
+		{
+			OnInitialized(m_StoreController, m_StoreExtensionProvider);
+		}
 	}
 
 	public void InitializePurchasing() 

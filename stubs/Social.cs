@@ -1,6 +1,6 @@
 // Stand-in for Unity's Social API (UnityEngine.Social, UnityEngine.SocialPlatforms) as backed by
 // Play Games: a local player who signs in unless switched to refuse, scores and achievement
-// progress kept per id, the platform screens as log lines.
+// progress kept per id, the platform screens as log lines (none while signed out).
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -77,6 +77,9 @@ namespace UnityEngine {
 		}
 
 		public static void ShowLeaderboardUI () {
+			if (!user.signedIn) {
+				return;
+			}
 			string text = "Leaderboards:";
 			foreach (KeyValuePair<string, long> s in scores) {
 				text += " " + s.Key + "=" + s.Value;
@@ -85,6 +88,9 @@ namespace UnityEngine {
 		}
 
 		public static void ShowAchievementsUI () {
+			if (!user.signedIn) {
+				return;
+			}
 			string text = "Achievements:";
 			foreach (KeyValuePair<string, double> p in progress) {
 				text += " " + p.Key + "=" + p.Value + "%";

@@ -110,10 +110,13 @@ namespace UnityEngine.Purchasing {
 
 			public Store (IStoreListener listener, ConfigurationBuilder builder) {
 				this.listener = listener;
-				foreach (string id in builder.ids) {
+				// Each product has its own price: 0.99 more for each place down the builder's list.
+				for (int i = 0; i < builder.ids.Count; i++) {
+					string id = builder.ids[i];
+					decimal price = 0.99m * (i + 1);
 					Product product = new Product ();
 					product.definition = new ProductDefinition { id = id };
-					product.metadata = new ProductMetadata { localizedPriceString = "$0.99", localizedPrice = 0.99m, isoCurrencyCode = "USD" };
+					product.metadata = new ProductMetadata { localizedPriceString = "$" + price.ToString (System.Globalization.CultureInfo.InvariantCulture), localizedPrice = price, isoCurrencyCode = "USD" };
 					product.availableToPurchase = true;
 					if (receipts.Contains (id)) {
 						product.receipt = "receipt-" + id;
@@ -150,7 +153,14 @@ namespace UnityEngine.Purchasing {
 		static readonly HashSet<string> approvals = new HashSet<string> ();
 		static readonly HashSet<string> receipts = new HashSet<string> ();
 
+		/// <summary>Test: the store cannot be reached, so Initialize answers OnInitializeFailed.</summary>
+		public static bool Unavailable;
+
 		public static void Initialize (IStoreListener listener, ConfigurationBuilder builder) {
+			if (Unavailable) {
+				listener.OnInitializeFailed (InitializationFailureReason.PurchasingUnavailable);
+				return;
+			}
 			Store store = new Store (listener, builder);
 			listener.OnInitialized (store, store);
 		}
@@ -165,8 +175,9 @@ namespace UnityEngine.Purchasing {
 			receipts.Add (id);
 		}
 
-		/// <summary>Test: no approval, no receipt.</summary>
+		/// <summary>Test: the store reachable, no approval, no receipt.</summary>
 		public static void ResetStandIn () {
+			Unavailable = false;
 			approvals.Clear ();
 			receipts.Clear ();
 		}

@@ -122,6 +122,10 @@ public class FlowTests {
 		Assert.Equal (3537, PlayerPrefs.GetInt ("ScoreCumulative"));
 		Assert.Equal (3537, Social.Scores["YOUR_LEADERBOARD_ID_GLOBAL"]);
 		Assert.Equal (1000, Social.Scores["YOUR_LEADERBOARD_ID_COINS"]);
+		GooglePlayGames.PlayGamesPlatform.Instance.SignOut ();
+		int shown = Play.Lines.Count;
+		Play.Do ("GameOver ShowLeaderboards");
+		Assert.DoesNotContain (Play.Lines.Skip (shown), l => l.StartsWith ("Leaderboards"));
 	}
 
 	[Fact] // Job 21, and job 22's share from mission completed

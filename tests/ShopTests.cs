@@ -9,6 +9,8 @@ public class ShopTests {
 	static readonly (string name, string sku)[] Products = {
 		("Ship1", "0a3kh52hjd9_nave"), ("Ship2", "1a4kh25hjd1_nave"), ("Ship3", "2a4j45b56bj7_ship"), ("Damage", "9dg3jk46j3_damage"),
 		("Shield", "4e3fs44kjh7_shiel"), ("Armor", "3b2ll36rts0_armor"), ("Speed", "9sgej345k3l_speed"), ("AOE", "2x7xx27asd1_aoe") };
+	// Each product's own price, by its place in Purchaser's builder (armor before shield).
+	static readonly string[] Prices = { "$0.99", "$1.98", "$2.97", "$3.96", "$5.94", "$4.95", "$6.93", "$7.92" };
 	static bool[] Owned () {
 		return new[] { GV.shXeBOy1 == 1, GV.shXeBOy2 == 1, GV.shXeBOy3 == 1, GV.damageX == 1.5f, GV.shield == 200f, GV.armor == 200f, GV.speedX == 1.5f, GV.w_AOE == 6 };
 	}
@@ -26,14 +28,10 @@ public class ShopTests {
 	// Job 6
 	[Fact]
 	public void ApprovedPurchasesAreGrantedSavedAndKeptByANewLaunch () {
-		Play.Launch ();
-		Play.Do ("Menu SetLanguage ENGLISH", "wait 2");
-		PlayerPrefs.Save ();
-		Play.Launch (Play.Prefs);
-		Play.Do ("Menu ShopButton", "wait 0.1");
+		OpenShop ();
 		Assert.True (Play.Shown ("PanelProducts"));
+		for (int i = 0; i < Products.Length; i++) Assert.Equal (Prices[i], Play.Text ("Price" + Products[i].name));
 		foreach ((string name, string sku) in Products) {
-			Assert.Contains ("[Price" + name + "] $0.99", Play.Lines);
 			UnityPurchasing.Approve (sku);
 			Play.Do ("Purchaser PurchaseProduct " + name);
 			Assert.Contains (Play.Lines, l => l.StartsWith ("Analytics: transaction " + sku + name + " "));
@@ -81,9 +79,12 @@ public class ShopTests {
 
 	[Fact]
 	public void ShopPanelFollowsTheStoreState () {
-		OpenShop ();
+		Play.Launch (intro: 0.1f);
+		UnityPurchasing.Unavailable = true;
+		Play.Do ("wait 3", "Menu SetLanguage ENGLISH", "wait 2", "Menu ShopButton", "wait 0.1");
 		string[] panels = { "PanelLoading", "PanelProducts", "PanelStoreError" };
-		foreach ((int state, string panel) in new[] { (0, "PanelLoading"), (-1, "PanelStoreError"), (5, "PanelStoreError"), (1, "PanelProducts") }) {
+		Assert.Equal (new[] { "PanelStoreError" }, panels.Where (Play.Shown));
+		foreach ((int state, string panel) in new[] { (0, "PanelLoading"), (5, "PanelLoading"), (1, "PanelProducts") }) {
 			GV.restoreIAB = state;
 			Host.Wait (0.1f);
 			Assert.Equal (new[] { panel }, panels.Where (Play.Shown));

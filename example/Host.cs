@@ -46,7 +46,8 @@ public static class Host {
 		}
 	}
 
-	/// <summary>One input line: "obj Method [arg]", "set obj value", "touch x y", "release", "key Escape", "wait s".</summary>
+	/// <summary>One input line: "obj Method [arg]", "set obj value", "touch x y", "release", "key Escape", "wait s",
+	/// "focus on|off", "opponent n i [a x y]|invites|leaves", "where obj".</summary>
 	public static void Command (string line) {
 		string[] p = line.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (p.Length == 0) return;
@@ -55,6 +56,18 @@ public static class Host {
 		case "touch": Input.Press (Num (p[1]), Num (p[2])); Frame (); return;
 		case "release": Input.Release (); Frame (); return;
 		case "key": Input.KeyDown ((KeyCode)Enum.Parse (typeof (KeyCode), p[1])); Frame (); return;
+		case "where":
+			GameObject g = Engine.Objects.FirstOrDefault (x => x.name == p[1] && x.activeInHierarchy);
+			Print (g == null ? "no object " + p[1] : p[1] + " at " + g.transform.position);
+			return;
+		case "focus": Engine.Focus (p[1] == "on"); Frame (); return;
+		case "opponent":
+			var room = GooglePlayGames.PlayGamesPlatform.Instance.RealTime;
+			if (p[1] == "invites") room.OpponentInvites ();
+			else if (p[1] == "leaves") room.OpponentLeaves ();
+			else room.OpponentSends (Record (p));
+			Frame ();
+			return;
 		case "set":
 			var s = sliders.FirstOrDefault (x => x.slider && x.slider.name == p[1] && x.slider.gameObject.activeInHierarchy);
 			if (s.slider == null) { Print ("no slider " + p[1]); return; }
@@ -67,6 +80,16 @@ public static class Host {
 		Frame ();
 	}
 	static float Num (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
+	/// <summary>The 20-byte record GPGS_Manager reads: n, i, a (ints), x, y (floats); missing ones are 0.</summary>
+	static byte[] Record (string[] p) {
+		var m = new System.IO.MemoryStream ();
+		var w = new System.IO.BinaryWriter (m);
+		for (int k = 1; k <= 5; k++) {
+			string v = k < p.Length ? p[k] : "0";
+			if (k <= 3) w.Write (int.Parse (v)); else w.Write (Num (v));
+		}
+		return m.ToArray ();
+	}
 
 	/// <summary>Presses the shown, interactable button wired to that method of that object.</summary>
 	public static bool Press (string target, string method, string arg = null) {

@@ -244,7 +244,8 @@ public class GPGS_Manager : MonoBehaviour, RealTimeMultiplayerListener {
 
 	public void OnRoomConnected (bool success) {
 		GameObject Menu = GameObject.FindGameObjectWithTag ("Menu");
-		if (Menu) {
+		// "Game" has no menu: a room joined from game over's Invitations goes on the same way.
+		if (Menu || SceneManager.GetActiveScene().name == "Game") {
 			if (success) {
 				Participant playerMp = PlayGamesPlatform.Instance.RealTime.GetSelf ();
 				List<Participant> participants = PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants ();
@@ -272,7 +273,7 @@ public class GPGS_Manager : MonoBehaviour, RealTimeMultiplayerListener {
 				// The ship id must go out before the election number so the peer knows shipP2
 				// before its menu gets PlayMP.
 				SendInformation (5, numClient);
-			} else {
+			} else if (Menu) {
 				Menu.SendMessage ("ErrorMP");
 			}
 		}
@@ -317,6 +318,11 @@ public class GPGS_Manager : MonoBehaviour, RealTimeMultiplayerListener {
 				GameObject Menu = GameObject.FindGameObjectWithTag ("Menu");
 				if (Menu) {
 					Menu.SendMessage ("PlayMP");
+				} else if (SceneManager.GetActiveScene().name == "Game") {
+					// As UI_Menu.PlayMP, from game over where time runs slowed.
+					GV.gameMode = 2;
+					Time.timeScale = 1;
+					SceneManager.LoadScene ("Game");
 				}
 			}	
 		} else if (sendInfoPj2.n == 6) {

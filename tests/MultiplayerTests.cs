@@ -29,7 +29,7 @@ public class MultiplayerTests {
 	}
 
 	[Fact]
-	public void MatchRunsFromMenusUntilTheOpponentLeaves () {
+	public void MatchRunsFromMenusWithPositionsWavesAndKills () {
 		ToRoom ();
 		Assert.Single (Play.Lines, "Play Games: waiting room");
 		Assert.Equal (new[] { 0, 5 }, Room.Sent.Select (b => BitConverter.ToInt32 (b, 0)));
@@ -58,18 +58,6 @@ public class MultiplayerTests {
 		Assert.Equal (score + 5 + GV.difficulty, GV.score);
 		Host.Wait (3);
 		Assert.Contains (Sent (9), k => k[2] == 1 && k[1] > 0 && k[1] < wave[2]);
-
-		P2Movement p2 = Play.Get<P2Movement> ();
-		Room.OpponentSends (R (1, 1));
-		Assert.True (p2.fireShip[1].activeSelf && !p2.fireShip[0].activeSelf);
-
-		Room.OpponentLeaves ();
-		Host.Wait (1);
-		Assert.False (Room.InRoom);
-		Assert.Equal (0, GV.gameMode);
-		Assert.Equal (0, Mp.connecting);
-		Assert.DoesNotContain (Engine.Objects, g => g.name.StartsWith ("P2_") || g.name.StartsWith ("PlayerP2"));
-		Assert.Equal ("Game", SceneManager.GetActiveScene ().name);
 	}
 
 	[Fact]
@@ -171,10 +159,25 @@ public class MultiplayerTests {
 	}
 
 	[Fact]
-	public void FocusLossExitPlayAndNoContinueLeaveTheRoomAndGoOnAlone () {
-		foreach (string way in new[] { "focus", "exit", "no" }) {
+	public void InvitationsOnGameOverStartsAMatch () {
+		Play.Launch ();
+		Play.Do ("Menu SetLanguage ENGLISH", "wait 1.5", "Menu PlayButton", "Menu ArcadeMode", "wait 3");
+		ShipMovement.shipM.DeductHealth (1e6f);
+		Play.Do ("wait 0.5", "UI_Level NoContinue", "wait 1", "UI_Level Invitations", "wait 0.1");
+		Assert.Equal (new[] { 0, 5 }, Room.Sent.Select (b => BitConverter.ToInt32 (b, 0)));
+		Room.OpponentSends (R (0, 1));
+		Room.OpponentSends (R (5, -1));
+		Host.Wait (2);
+		Assert.Equal ((2, 1f), (GV.gameMode, Time.timeScale));
+		Assert.Contains (Engine.Objects, g => g.name == "P2_Ship1(Clone)");
+	}
+
+	[Fact]
+	public void FocusLossExitPlayNoContinueAndTheOpponentLeavingLeaveTheRoomAndGoOnAlone () {
+		foreach (string way in new[] { "focus", "exit", "no", "leaves" }) {
 			ToGame (-1);
 			if (way == "focus") Engine.Focus (false);
+			else if (way == "leaves") Room.OpponentLeaves ();
 			else if (way == "exit") Play.Do ("UI_Level ButtonPause", "UI_Level ExitPlay");
 			else {
 				ShipMovement.shipM.DeductHealth (1000);

@@ -11,6 +11,7 @@ public static partial class Scenes {
 		Host.Add<GPGS_Manager> (Host.Obj ("GPGS_Manager"));
 		Host.Add<AdmobIniBanner> (Host.Obj ("AdmobIniBanner"));
 		Host.Add<UI_Intro> (Host.Obj ("Intro"));
+		Host.Obj ("Transition", null, "Transition");
 	}
 
 	static void Exit () {
@@ -19,6 +20,7 @@ public static partial class Scenes {
 
 	static void Menus () {
 		Host.Add<Language> (Host.Obj ("Language", null, "Language"));
+		Host.Obj ("Transition", null, "Transition");
 		GameObject root = Host.Obj ("Menu", null, "Menu");
 		AudioSource music = Host.Add<AudioSource> (root);
 		UI_Menu menu = Host.Add<UI_Menu> (root);

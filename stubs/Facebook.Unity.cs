@@ -34,10 +34,7 @@ namespace Facebook.Unity {
 	/// <summary>Host/test: one link given to ShareLink.</summary>
 	public class SharedLink {
 
-		public Uri ContentURL { get; internal set; }
-		public string ContentTitle { get; internal set; }
 		public string ContentDescription { get; internal set; }
-		public Uri PhotoURL { get; internal set; }
 	}
 
 	public static class FB {
@@ -96,10 +93,7 @@ namespace Facebook.Unity {
 
 		public static void ShareLink (Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback) {
 			SharedLink share = new SharedLink ();
-			share.ContentURL = contentURL;
-			share.ContentTitle = contentTitle;
 			share.ContentDescription = contentDescription;
-			share.PhotoURL = photoURL;
 			shares.Add (share);
 			UnityEngine.Debug.Log ("Facebook: shared " + contentURL + " \"" + contentTitle + "\" \"" + contentDescription + "\"");
 			Result result = new Result ();

@@ -37,9 +37,8 @@ namespace UnityEngine {
 
 	public class LineRenderer : Renderer {
 		public readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3> ();
-		public float startWidth, endWidth;
 		public void SetPosition (int index, Vector3 position) { positions[index] = position; }
-		public void SetWidth (float start, float end) { startWidth = start; endWidth = end; }
+		public void SetWidth (float start, float end) { }
 	}
 
 	public class TrailRenderer : Renderer {
@@ -58,7 +57,6 @@ namespace UnityEngine {
 		public AnimationState this[string name] {
 			get { return states.TryGetValue (name, out AnimationState s) ? s : states[name] = new AnimationState (); }
 		}
-		public bool Play () { Played.Add (""); return true; }
 		public bool Play (string animation) { Played.Add (animation); return true; }
 	}
 

@@ -39,15 +39,15 @@ public class FlowTests {
 	public void LeaderboardsAndAchievementsShowAfterHalfASecondOnlyWhenSignedIn () {
 		Play.Launch ();
 		Play.Do ("Menu SetLanguage ENGLISH", "wait 2", "Menu LeaderboardButton", "Menu ArchivementsButton", "wait 0.4");
-		Assert.DoesNotContain (Engine.Logged, l => l.StartsWith ("Leaderboards") || l.StartsWith ("Achievements"));
+		Assert.DoesNotContain (Play.Lines, l => l.StartsWith ("Leaderboards") || l.StartsWith ("Achievements"));
 		Host.Wait (0.2f);
-		Assert.Contains ("Leaderboards:", Engine.Logged);
-		Assert.Contains ("Achievements:", Engine.Logged);
+		Assert.Contains ("Leaderboards:", Play.Lines);
+		Assert.Contains ("Achievements:", Play.Lines);
 		Social.RefuseSignIn = true;
 		GooglePlayGames.PlayGamesPlatform.Instance.SignOut ();
-		int shown = Engine.Logged.Count;
+		int shown = Play.Lines.Count;
 		Play.Do ("Menu LeaderboardButton", "Menu ArchivementsButton", "wait 1");
-		Assert.Equal (shown, Engine.Logged.Count);
+		Assert.Equal (shown, Play.Lines.Count);
 	}
 
 	[Fact] // Job 18
@@ -111,7 +111,7 @@ public class FlowTests {
 		Assert.Equal ("2537", Play.Text ("Points"));
 		Assert.Equal (2537, PlayerPrefs.GetInt ("ScoreLevel"));
 		Play.Do ("GameOver ShowLeaderboards");
-		Assert.Contains ("Leaderboards: YOUR_LEADERBOARD_ID_GLOBAL=2537 YOUR_LEADERBOARD_ID_COINS=2537", Engine.Logged);
+		Assert.Contains ("Leaderboards: YOUR_LEADERBOARD_ID_GLOBAL=2537 YOUR_LEADERBOARD_ID_COINS=2537", Play.Lines);
 		Play.Do ("UI_Level ExitGameOver", "wait 2");
 		Assert.Equal ("Menus", SceneManager.GetActiveScene ().name);
 		Play.Do ("Menu PlayButton", "Menu ArcadeMode", "wait 3");
@@ -176,16 +176,16 @@ public class FlowTests {
 		Play.Do ("wait 0.5", "UI_Level NoContinue", "wait 6");
 		FB.RefuseLogIn = true;
 		Play.Do ("GameOver ShareF");
-		Assert.Contains ("User cancelled login", Engine.Logged);
+		Assert.Contains ("User cancelled login", Play.Lines);
 		Assert.Empty (FB.SharedLinks);
 		FB.RefuseLogIn = false;
 		FB.SharePostId = null;
 		Play.Do ("GameOver ShareF");
-		Assert.Contains ("local_user", Engine.Logged);
+		Assert.Contains ("local_user", Play.Lines);
 		Assert.Contains ("He conseguido 1500 puntos", FB.SharedLinks.Single ().ContentDescription);
 		Host.Wait (6f);
 		Assert.Equal ("1500", Play.Text ("Points"));
 		Assert.Equal (1500, PlayerPrefs.GetInt ("ScoreLevel"));
-		Assert.Contains ("ShareLink success!", Engine.Logged);
+		Assert.Contains ("ShareLink success!", Play.Lines);
 	}
 }

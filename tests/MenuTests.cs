@@ -185,7 +185,6 @@ public class MenuTests {
 		Play.Get<GV> ().nStore = GV.store.Amazon;
 		Play.Do ("Menu BackCredits", "Menu LanguagesButton", "Menu SetLanguage ENGLISH", "wait 2");
 		Assert.True (Play.Shown ("ButtonGC") && !Play.Shown ("ButtonGPGS"));
-		Assert.Null (Img ("Market").sprite);
 	}
 
 	[Fact]

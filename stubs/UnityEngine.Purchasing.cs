@@ -1,6 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a store that answers unpaid. Initialize hands
-// back the builder's products, none with a receipt unless a test added one; a purchase fails
-// unless a test approved that product id.
+// back the builder's products, each priced by its place, none with a receipt unless a test added
+// one (or fails while a test makes the store unavailable); a purchase fails unless a test approved
+// that product id.
 using System;
 using System.Collections.Generic;
 

@@ -57,7 +57,7 @@ public static class Host {
 		case "release": Input.Release (); Frame (); return;
 		case "key": Input.KeyDown ((KeyCode)Enum.Parse (typeof (KeyCode), p[1])); Frame (); return;
 		case "where":
-			GameObject g = Engine.Objects.FirstOrDefault (x => x.name == p[1] && x.activeInHierarchy);
+			GameObject g = Find (p[1]);
 			Print (g == null ? "no object " + p[1] : p[1] + " at " + g.transform.position);
 			return;
 		case "focus": Engine.Focus (p[1] == "on"); Frame (); return;
@@ -65,7 +65,10 @@ public static class Host {
 			var room = GooglePlayGames.PlayGamesPlatform.Instance.RealTime;
 			if (p[1] == "invites") room.OpponentInvites ();
 			else if (p[1] == "leaves") room.OpponentLeaves ();
-			else room.OpponentSends (Record (p));
+			else {
+				Func<int, string> v = k => k < p.Length ? p[k] : "0";
+				room.OpponentSends (Record (int.Parse (v (1)), int.Parse (v (2)), int.Parse (v (3)), Num (v (4)), Num (v (5))));
+			}
 			Frame ();
 			return;
 		case "set":
@@ -80,16 +83,15 @@ public static class Host {
 		Frame ();
 	}
 	static float Num (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
-	/// <summary>The 20-byte record GPGS_Manager reads: n, i, a (ints), x, y (floats); missing ones are 0.</summary>
-	static byte[] Record (string[] p) {
+	/// <summary>The 20-byte record GPGS_Manager reads: n, i, a, x, y.</summary>
+	public static byte[] Record (int n, int i, int a = 0, float x = 0, float y = 0) {
 		var m = new System.IO.MemoryStream ();
 		var w = new System.IO.BinaryWriter (m);
-		for (int k = 1; k <= 5; k++) {
-			string v = k < p.Length ? p[k] : "0";
-			if (k <= 3) w.Write (int.Parse (v)); else w.Write (Num (v));
-		}
+		w.Write (n); w.Write (i); w.Write (a); w.Write (x); w.Write (y);
 		return m.ToArray ();
 	}
+	/// <summary>The shown object of that name.</summary>
+	public static GameObject Find (string name) { return Engine.Objects.FirstOrDefault (g => g.name == name && g.activeInHierarchy); }
 
 	/// <summary>Presses the shown, interactable button wired to that method of that object.</summary>
 	public static bool Press (string target, string method, string arg = null) {

@@ -81,6 +81,12 @@ namespace UnityEngine.Purchasing {
 		public bool hasReceipt {
 			get { return !string.IsNullOrEmpty (receipt); }
 		}
+
+		/// <summary>Paid for: the receipt and transaction the store hands back.</summary>
+		internal void Receive () {
+			receipt = "receipt-" + definition.id;
+			transactionID = "transaction-" + definition.id;
+		}
 	}
 
 	public class ProductCollection {
@@ -120,8 +126,7 @@ namespace UnityEngine.Purchasing {
 					product.metadata = new ProductMetadata { localizedPriceString = "$" + price.ToString (System.Globalization.CultureInfo.InvariantCulture), localizedPrice = price, isoCurrencyCode = "USD" };
 					product.availableToPurchase = true;
 					if (receipts.Contains (id)) {
-						product.receipt = "receipt-" + id;
-						product.transactionID = "transaction-" + id;
+						product.Receive ();
 					}
 					collection.all.Add (product);
 				}
@@ -133,8 +138,7 @@ namespace UnityEngine.Purchasing {
 
 			public void InitiatePurchase (Product product) {
 				if (approvals.Remove (product.definition.id)) {
-					product.receipt = "receipt-" + product.definition.id;
-					product.transactionID = "transaction-" + product.definition.id;
+					product.Receive ();
 					listener.ProcessPurchase (new PurchaseEventArgs { purchasedProduct = product });
 				} else {
 					UnityEngine.Debug.Log ("Store: payment declined for " + product.definition.id);

@@ -19,6 +19,11 @@ public class ArcadeTests {
 		Host.Wait (4.2f);
 	}
 	static float Num (string text) { return float.Parse (Play.Text (text)); }
+	/// <summary>Starts EnemySpawn's own spawn of that kind, as its waves do.</summary>
+	static void Spawn (int kind) {
+		EnemySpawn spawn = Play.Get<EnemySpawn> ();
+		spawn.StartCoroutine ((IEnumerator)typeof (EnemySpawn).GetMethod ("Spawn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke (spawn, new object[] { kind }));
+	}
 	static int Played (string clip) { return AudioFx.audioFX.audioVol.Played.Count (c => c.name == clip); }
 	static void Place (params Transform[] t) {
 		foreach (Transform x in t) { x.position = GV.playerPos; x.gameObject.SetActive (true); }
@@ -117,13 +122,11 @@ public class ArcadeTests {
 	[Fact] // Job 14
 	public void EveryEnemyKindFliesFiresAtTheShipAndLeavesOrDies () {
 		ToGame (1e6f);
-		EnemySpawn spawn = Play.Get<EnemySpawn> ();
-		MethodInfo kind = typeof (EnemySpawn).GetMethod ("Spawn", BindingFlags.NonPublic | BindingFlags.Instance);
 		var start = new Dictionary<GameObject, Vector3> ();
 		var moved = new HashSet<int> (); var left = new HashSet<int> (); var seen = new HashSet<string> ();
 		var was = new HashSet<Transform> ();
 		for (int f = 0; f < 2500; f++) {
-			if (f % 50 == 0 && f < 950) spawn.StartCoroutine ((IEnumerator)kind.Invoke (spawn, new object[] { f / 50 }));
+			if (f % 50 == 0 && f < 950) Spawn (f / 50);
 			if (f == 2200 || f == 2300 || f == 2400) Play.Do ("AoeButton AOE");
 			Host.Frame ();
 			foreach (GameObject g in Engine.Objects.Where (g => g.activeInHierarchy && (g.layer == 10 || g.name.StartsWith ("Laser") || g.name.StartsWith ("EnemyMine"))))
@@ -244,15 +247,14 @@ public class ArcadeTests {
 		Material jet = Play.Obj ("P1_Ship0(Clone)").GetComponent<PlayerMove> ().jet[0].material;
 		var saw = new HashSet<string> ();
 		var frames = new HashSet<Vector2> ();
-		EnemySpawn spawn = Play.Get<EnemySpawn> ();
-		MethodInfo kind = typeof (EnemySpawn).GetMethod ("Spawn", BindingFlags.NonPublic | BindingFlags.Instance);
 		for (int f = 0; f < 3000; f++) {
 			// From 50 s: a laser ship, with the ship kept under it and out of its reach, and the boss.
 			if (f == 2500) {
 				AudioSource music = Play.Obj ("UI_Level").GetComponent<AudioSource> ();
 				Assert.True (music.isPlaying && music.clip.name == "song0");
 				GV.damageX = 0;
-				foreach (int k in new[] { 2, 17 }) spawn.StartCoroutine ((IEnumerator)kind.Invoke (spawn, new object[] { k }));
+				Spawn (2);
+				Spawn (17);
 			}
 			if (f > 2500 && f % 25 == 0 && SP.enemyType[2][0].gameObject.activeSelf) Input.Press (240 + 4 * SP.enemyType[2][0].position.x, 300);
 			Host.Frame ();

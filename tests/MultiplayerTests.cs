@@ -1,6 +1,5 @@
 // Job 23: two players over the Play Games room stand-in.
 using System;
-using System.IO;
 using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
@@ -10,12 +9,6 @@ using Xunit;
 public class MultiplayerTests {
 	static GooglePlayGames.BasicApi.Multiplayer.RealTimeMultiplayerClient Room => PlayGamesPlatform.Instance.RealTime;
 	static GPGS_Manager Mp => GPGS_Manager.mp_Manager;
-	static byte[] R (int n, int i, int a = 0, float x = 0, float y = 0) {
-		MemoryStream m = new MemoryStream ();
-		BinaryWriter w = new BinaryWriter (m);
-		w.Write (n); w.Write (i); w.Write (a); w.Write (x); w.Write (y);
-		return m.ToArray ();
-	}
 	static int[][] Sent (int n) => Room.Sent.Select (b => new[] { BitConverter.ToInt32 (b, 0), BitConverter.ToInt32 (b, 4), BitConverter.ToInt32 (b, 8) }).Where (r => r[0] == n).ToArray ();
 	static void ToRoom (string entry = "QuickPlay") {
 		Play.Launch ();
@@ -23,8 +16,8 @@ public class MultiplayerTests {
 	}
 	static void ToGame (int number) {
 		ToRoom ();
-		Room.OpponentSends (R (0, 1));
-		Room.OpponentSends (R (5, number));
+		Room.OpponentSends (Host.Record (0, 1));
+		Room.OpponentSends (Host.Record (5, number));
 		Host.Wait (2);
 	}
 
@@ -34,15 +27,15 @@ public class MultiplayerTests {
 		Assert.Single (Play.Lines, "Play Games: waiting room");
 		Assert.Equal (new[] { 0, 5 }, Room.Sent.Select (b => BitConverter.ToInt32 (b, 0)));
 		Assert.Equal (Mp.numClient, Sent (5)[0][1]);
-		Room.OpponentSends (R (0, 1));
-		Room.OpponentSends (R (5, -1));
+		Room.OpponentSends (Host.Record (0, 1));
+		Room.OpponentSends (Host.Record (5, -1));
 		Assert.Equal (1, Mp.connecting);
 		Host.Wait (2);
 		Assert.Equal ("Game", SceneManager.GetActiveScene ().name);
 		Assert.Equal (2, GV.gameMode);
 		Assert.Contains (Engine.Objects, g => g.name == "P2_Ship1(Clone)");
 
-		Room.OpponentSends (R (11, 0, 0, 50, 30));
+		Room.OpponentSends (Host.Record (11, 0, 0, 50, 30));
 		Play.Do ("touch 240 200", "wait 0.5", "release");
 		Assert.True (Vector3.Distance (new Vector3 (50, 10, 0), Play.Obj ("PlayerP2(Clone)").transform.position) < 0.1f);
 		Assert.Contains (Room.Sent, b => BitConverter.ToInt32 (b, 0) == 11 && BitConverter.ToSingle (b, 16) == GV.playerPos.y);
@@ -53,7 +46,7 @@ public class MultiplayerTests {
 		Transform e = SP.enemyType[0][0];
 		Assert.True (e.gameObject.activeSelf);
 		int score = GV.score;
-		Room.OpponentSends (R (9, e.GetComponent<EnemyAI_0> ().shipID, 1));
+		Room.OpponentSends (Host.Record (9, e.GetComponent<EnemyAI_0> ().shipID, 1));
 		Assert.False (e.gameObject.activeSelf);
 		Assert.Equal (score + 5 + GV.difficulty, GV.score);
 		Host.Wait (3);
@@ -64,28 +57,28 @@ public class MultiplayerTests {
 	public void EveryReceivedRecordActsOnTheOpponentAndShortPacketsAreIgnored () {
 		ToGame (-1);
 		P2Movement p2 = Play.Get<P2Movement> ();
-		Room.OpponentSends (R (11, 0, 0, -40, 20));
-		Room.OpponentSends (R (1, 2));
-		Room.OpponentSends (R (1, 0).Take (19).ToArray ());
+		Room.OpponentSends (Host.Record (11, 0, 0, -40, 20));
+		Room.OpponentSends (Host.Record (1, 2));
+		Room.OpponentSends (Host.Record (1, 0).Take (19).ToArray ());
 		Room.OpponentSends (new byte[0]);
 		Assert.True (p2.fireShip[2].activeSelf && !p2.fireShip[0].activeSelf);
-		Room.OpponentSends (R (2, 1));
+		Room.OpponentSends (Host.Record (2, 1));
 		Assert.True (Play.Shown ("P2_ShipAdd1(Clone)") && !Play.Shown ("P2_ShipAdd0(Clone)"));
-		Room.OpponentSends (R (4, 3));
+		Room.OpponentSends (Host.Record (4, 3));
 		Assert.Equal (3, Mp.wLvl);
-		Room.OpponentSends (R (7, 0));
-		Room.OpponentSends (R (8, 0));
+		Room.OpponentSends (Host.Record (7, 0));
+		Room.OpponentSends (Host.Record (8, 0));
 		Assert.True (SP.P2shot6.gameObject.activeSelf && SP.P2shot6.position == new Vector3 (-40, 20, 0));
 		Assert.True (SP.P2shot5.gameObject.activeSelf && SP.P2shot5.position == new Vector3 (-40, 20, 0));
-		Room.OpponentSends (R (13, 4));
+		Room.OpponentSends (Host.Record (13, 4));
 		Assert.Equal (4, GV.difficulty);
 		Host.Frame ();
 		Assert.True (Play.Shown ("Caution"));
 
-		Room.OpponentSends (R (3, 1));
+		Room.OpponentSends (Host.Record (3, 1));
 		Assert.False (Play.Shown ("P2_Ship1(Clone)") || Play.Shown ("P2_ShipAdd1(Clone)"));
 		Assert.True (Play.Shown ("PlayerExplosionP2(Clone)"));
-		Room.OpponentSends (R (3, 0));
+		Room.OpponentSends (Host.Record (3, 0));
 		Host.Wait (4.2f);
 		Assert.True (Play.Shown ("P2_Ship1(Clone)") && p2.fireShip[0].activeSelf);
 		Assert.Equal (1, Mp.wLvl);
@@ -106,12 +99,12 @@ public class MultiplayerTests {
 	public void TiedElectionDrawsAgainAndSideTwoMirrorsTheWaves () {
 		ToRoom ();
 		int first = Mp.numClient;
-		Room.OpponentSends (R (5, first));
+		Room.OpponentSends (Host.Record (5, first));
 		Assert.NotEqual (first, Mp.numClient);
 		Assert.Equal (Mp.numClient, Sent (5).Last ()[1]);
 		Host.Wait (2);
 		Assert.Equal ("Menus", SceneManager.GetActiveScene ().name);
-		Room.OpponentSends (R (5, 1001));
+		Room.OpponentSends (Host.Record (5, 1001));
 		Assert.Equal (2, Mp.connecting);
 		Host.Wait (2);
 		Assert.Equal ("Game", SceneManager.GetActiveScene ().name);
@@ -119,13 +112,13 @@ public class MultiplayerTests {
 		Host.Wait (11);
 		Assert.Empty (Sent (6));
 		Assert.DoesNotContain (SP.enemyType[0], t => t.gameObject.activeSelf);
-		Room.OpponentSends (R (6, 0, 3));
-		Room.OpponentSends (R (6, 2, 0, 30));
+		Room.OpponentSends (Host.Record (6, 0, 3));
+		Room.OpponentSends (Host.Record (6, 2, 0, 30));
 		Assert.True (SP.enemyType[0][0].gameObject.activeSelf);
 		Assert.Equal (new Vector3 (-30, 120, 0), SP.enemyType[2][0].position);
 		Transform e = SP.enemyType[2][1];
 		Assert.Equal (new Vector3 (30, 120, 0), e.position);
-		Room.OpponentSends (R (12, e.GetComponent<EnemyAI_2> ().shipID, 0, 20, 50));
+		Room.OpponentSends (Host.Record (12, e.GetComponent<EnemyAI_2> ().shipID, 0, 20, 50));
 		Host.Wait (3);
 		Assert.True (Vector3.Distance (new Vector3 (20, 50, 0), e.position) < 1);
 	}
@@ -145,7 +138,7 @@ public class MultiplayerTests {
 		Host.Wait (0.1f);
 		Assert.True (Room.InRoom);
 		Assert.Equal (new[] { 0, 5 }, Room.Sent.Select (b => BitConverter.ToInt32 (b, 0)));
-		Room.OpponentSends (R (5, -1));
+		Room.OpponentSends (Host.Record (5, -1));
 		Host.Wait (2f);
 		Assert.Equal ("Game", SceneManager.GetActiveScene ().name);
 		Assert.Equal (2, GV.gameMode);
@@ -165,8 +158,8 @@ public class MultiplayerTests {
 		ShipMovement.shipM.DeductHealth (1e6f);
 		Play.Do ("wait 0.5", "UI_Level NoContinue", "wait 1", "UI_Level Invitations", "wait 0.1");
 		Assert.Equal (new[] { 0, 5 }, Room.Sent.Select (b => BitConverter.ToInt32 (b, 0)));
-		Room.OpponentSends (R (0, 1));
-		Room.OpponentSends (R (5, -1));
+		Room.OpponentSends (Host.Record (0, 1));
+		Room.OpponentSends (Host.Record (5, -1));
 		Host.Wait (2);
 		Assert.Equal ((2, 1f), (GV.gameMode, Time.timeScale));
 		Assert.Contains (Engine.Objects, g => g.name == "P2_Ship1(Clone)");

@@ -38,7 +38,7 @@ static class Play {
 		}
 	}
 
-	public static GameObject Obj (string name) { return Engine.Objects.FirstOrDefault (g => g.name == name && g.activeInHierarchy); }
+	public static GameObject Obj (string name) { return Host.Find (name); }
 	public static bool Shown (string name) { return Obj (name) != null; }
 	public static T Get<T> () where T : Component { return Engine.Objects.Select (g => g.GetComponent<T> ()).FirstOrDefault (c => c != null); }
 	public static string Text (string name) { return Engine.Objects.First (g => g.name == name).GetComponent<UnityEngine.UI.Text> ().text; }

@@ -29,12 +29,12 @@ public class AddMovement : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		float Dif = Y - thisT.position.y;
 		if (Y > thisT.position.y){
-			if (-1.5f + Dif/4 > -0.5f){
+			if (-1.5f + Dif/2 > -0.5f){
 				Scale(-0.5f);
 			}else{
 				Scale(-1.5f + Dif/2);
 			}
-		}else if (Dif < thisT.position.y){
+		}else if (Y < thisT.position.y){
 			Scale(-1.5f + Dif/4);
 		}else{
 			Scale(-1.5f);

@@ -11,10 +11,10 @@ public class AudioGame : MonoBehaviour {
 	float nTime;
 
 	IEnumerator Start () {
-		// With music off the component is removed, but the rest of Start still runs to its first
-		// yield, so song[0] starts playing anyway.
+		// With music off the component is removed and nothing is played.
 		if(GV.music == 0) {
 			Destroy (this);
+			yield break;
 		}
 		GetComponent<AudioSource>().clip = song[0];
 		GetComponent<AudioSource>().Play();

@@ -26,12 +26,13 @@ public class Continue : MonoBehaviour {
 			value = 100;
 		}
 		amount.text = value.ToString ();
-		// The Yes button is tinted red when the score can't pay; the colour is put back only in
-		// Awake.
+		// The Yes button is tinted red when the score can't pay, and col when it can.
 		if(GV.score < value) {
 			ColorBlock buttonCol = buttonYes.colors;
 			buttonCol.normalColor = Color.red;
 			buttonYes.colors = buttonCol;
+		} else {
+			Awake ();
 		}
 		StartCoroutine(Press());
 	}

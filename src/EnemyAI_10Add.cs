@@ -193,8 +193,10 @@ public class EnemyAI_10Add : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 			enemyRoot.PlaySound(); 
 			yield return new WaitForSeconds(4);
-			// Volley done; once all four ships have reported, the root picks the next position.
+			// Volley done; once all four ships have reported, the root picks the next position,
+			// so the distance to it is taken a frame later.
 			enemyRoot.Reload();
+			yield return null;
 			i++;
 		}
 		
@@ -223,6 +225,7 @@ public class EnemyAI_10Add : MonoBehaviour
 			enemyRoot.PlaySound(); 
 			yield return new WaitForSeconds(4);
 			enemyRoot.Reload();
+			yield return null;
 			i++;
 		}
 		

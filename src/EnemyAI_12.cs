@@ -45,6 +45,8 @@ public class EnemyAI_12 : MonoBehaviour {
         Add[3].gameObject.SetActive(true);
         // Destroy counts dead turrets from zero on each spawn; four kills end the formation.
         enemyDestroy = 0;
+        // A formation despawned while charging starts again without spin.
+        velR = 0f;
 
         if (GV.gameMode == 2) {
             // Only the connecting==1 side drives the pattern. The other side waits for MoveEnemy

@@ -102,15 +102,14 @@ public class EnemyAI_12Add : MonoBehaviour {
     }
 
     /// <summary>
-    /// Remote kill. Action 1 gives score and a drop, action 0 only a drop, and any other value
-    /// neither; the turret is removed in every case.
+    /// Remote kill. Action 1 gives score (the drop comes from the parent, as for a local kill),
+    /// action 0 a drop, and any other value neither; the turret is removed in every case.
     /// </summary>
     private void KillShipNow(int action, int id) {
         if (id == shipID) {
             if (action == 1) {
                 GV.score += (40 + GV.difficulty);
                 DropSpawn.Drop.UpdateScores();
-                DropSpawn.Drop.AmmoSpawn(new Vector3(thisT.position.x, thisT.position.y, 0f));
             } else if (action == 0){
                 DropSpawn.Drop.AmmoSpawn(new Vector3(thisT.position.x, thisT.position.y, 0f));
             }

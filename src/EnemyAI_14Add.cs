@@ -87,9 +87,7 @@ public class EnemyAI_14Add : MonoBehaviour {
     private void KillShipNow(int action, int id) {
         if (id == shipID) {
             if (action == 1) {
-                // A remote kill gives 8 + difficulty, while a local kill gives 35 + difficulty, so
-                // the two players' scores can differ.
-                GV.score += (8 + GV.difficulty);
+                GV.score += (35 + GV.difficulty);
                 DropSpawn.Drop.UpdateScores();
                 DropSpawn.Drop.AmmoSpawn(new Vector3(thisT.position.x, thisT.position.y, 0f));
             } else if (action == 0) {

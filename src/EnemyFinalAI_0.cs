@@ -229,10 +229,8 @@ public class EnemyFinalAI_0 : MonoBehaviour {
             if (action == 1) {
                 GV.score += 800 + GV.difficulty * 50;
                 DropSpawn.Drop.UpdateScores();
-                DropSpawn.Drop.AmmoSpawn(new Vector3(thisT.position.x, thisT.position.y, 0));
-            } else if (action == 0) {
-                DropSpawn.Drop.AmmoSpawn(new Vector3(thisT.position.x, thisT.position.y, 0));
             }
+            // KillThis spawns the drop.
             KillThis();
         }
     }
@@ -250,7 +248,7 @@ public class EnemyFinalAI_0 : MonoBehaviour {
         } else {
             healt -= damage;
         }
-        if (healt < 0) {
+        if (healt <= 0) {
             GV.score += 800 + GV.difficulty * 50;
             // The achievement is reported only when the player is signed in.
             if (Social.localUser.authenticated) {
@@ -271,7 +269,6 @@ public class EnemyFinalAI_0 : MonoBehaviour {
     }
 
     public void Kill() {
-        DropSpawn.Drop.AmmoSpawn(new Vector3(thisT.position.x, thisT.position.y, 0));
         if (GV.gameMode == 2) {
             GPGS_Manager.mp_Manager.SendShipKill(9, 0, shipID);
         }

@@ -46,7 +46,7 @@ public class EnemyMovement : MonoBehaviour
             // Falling 2 units in 0.1 s makes Dif = 2, so the flame length is 4 + 1 = 5.
             Scale(4 + Dif / 2);
         }
-        else if (Dif < thisT.position.y)
+        else if (Y < thisT.position.y)
         {
             Scale(4 - Dif / 2);
         }

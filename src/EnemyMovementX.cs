@@ -64,16 +64,15 @@ public class EnemyMovementX : MonoBehaviour
             else
             if (curVel.y < -0.05f)
             {
-                // Because curVel.y is negative here, curVel.y - 8 is always below 11, so this
-                // branch always runs and the else branch below is never reached.
-                if (curVel.y - 8 < 11)
+                // Any speed above 3 stretches the flame to its maximum of 11.
+                if (curVel.y - 8 < -11)
                 {
                     JetY_Plus.SetPosition(1, new Vector3(0, 11, 0));
                     JetY_Less.SetPosition(1, new Vector3(0, -5, 0));
                 }
                 else
                 {
-                    JetY_Plus.SetPosition(1, new Vector3(0, curVel.y + 8, 0));
+                    JetY_Plus.SetPosition(1, new Vector3(0, -curVel.y + 8, 0));
                     JetY_Less.SetPosition(1, new Vector3(0, -5, 0));
                 }
             }
@@ -99,9 +98,8 @@ public class EnemyMovementX : MonoBehaviour
             else
             if (curVel.x < -0.05f)
             {
-                // The same holds here: curVel.x - 8 is always below 11 when x velocity is
-                // negative.
-                if (curVel.x - 8 < 11)
+                // The same holds here for speeds above 3 to the left.
+                if (curVel.x - 8 < -11)
                 {
                     JetX_Plus.SetPosition(1, new Vector3(-5, 0, 0));
                     JetX_Less.SetPosition(1, new Vector3(11, 0, 0));

@@ -123,8 +123,8 @@ public class EnemyTransporter : MonoBehaviour
     public void DeductHealth(float damage)
     {
         healt -= damage;
-        // A strictly negative check means health that lands exactly on 0 keeps the ship alive.
-        if (healt < 0)
+        // Health that lands exactly on 0 kills too, as the target loops end there.
+        if (healt <= 0)
         {
             // KillThis deactivates the object before the kill message is sent. Since OnDisable
             // unsubscribes, an echoed KillShip event will not reach this instance again.

@@ -294,13 +294,13 @@ public class GPGS_Manager : MonoBehaviour, RealTimeMultiplayerListener {
 		if (sendInfoPj2.n == 0) {
 			shipP2 = sendInfoPj2.i;
 		} else if (sendInfoPj2.n == 1) {
-			// These events throw if no handler is subscribed when the message arrives.
-			ChangeWeapon (sendInfoPj2.i);
+			// A message with no handler subscribed (e.g. still in the menu) is skipped.
+			ChangeWeapon?.Invoke (sendInfoPj2.i);
 		} else if (sendInfoPj2.n == 2) {
-			ChangeAdd (sendInfoPj2.i);
+			ChangeAdd?.Invoke (sendInfoPj2.i);
 			add = sendInfoPj2.i;
 		} else if (sendInfoPj2.n == 3) {
-			Explosion (sendInfoPj2.i);
+			Explosion?.Invoke (sendInfoPj2.i);
 		} else if (sendInfoPj2.n == 4) {
 			wLvl = sendInfoPj2.i;
 		} else if (sendInfoPj2.n == 5) {
@@ -326,7 +326,7 @@ public class GPGS_Manager : MonoBehaviour, RealTimeMultiplayerListener {
 				}
 			}	
 		} else if (sendInfoPj2.n == 6) {
-			SpawnEnemy (sendInfoPj2.i, sendInfoPj2.a, sendInfoPj2.x);
+			SpawnEnemy?.Invoke (sendInfoPj2.i, sendInfoPj2.a, sendInfoPj2.x);
 		} else if (sendInfoPj2.n == 7) {
 			// Shots 7 and 8 start at the last position received with message 11.
 			SP.P2shot6.position = mp_Manager.posP2;
@@ -335,14 +335,14 @@ public class GPGS_Manager : MonoBehaviour, RealTimeMultiplayerListener {
 			SP.P2shot5.position = mp_Manager.posP2;
 			SP.P2shot5.gameObject.SetActive (true);
 		} else if (sendInfoPj2.n == 9) {
-			KillShip (sendInfoPj2.a, sendInfoPj2.i);
+			KillShip?.Invoke (sendInfoPj2.a, sendInfoPj2.i);
 		} else if (sendInfoPj2.n == 11) {
 			posP2 = new Vector3 (sendInfoPj2.x, sendInfoPj2.y, 0);
 		} else if (sendInfoPj2.n == 12) {
-			MoveEnemy (sendInfoPj2.i, sendInfoPj2.x, sendInfoPj2.y);
+			MoveEnemy?.Invoke (sendInfoPj2.i, sendInfoPj2.x, sendInfoPj2.y);
 		} else if (sendInfoPj2.n == 13) {
 			GV.difficulty = sendInfoPj2.i;
-			DifficultyGo ();
+			DifficultyGo?.Invoke ();
 		}
     }
     // This method gets called when the player is no longer focused on the game app (focusStatus == false)

@@ -71,10 +71,10 @@ public class GV : MonoBehaviour {
 			majakrias = PlayerPrefs.GetInt ("sMajakrias");
 		}
 
-		// Whether or not "Rescue" exists, the value comes from "Music"; without that key GetFloat
-		// returns 0.
+		// Whether or not "Rescue" exists, the value comes from "Music"; without that key the
+		// default stays.
 		if (PlayerPrefs.HasKey ("Rescue")) {
-			music = PlayerPrefs.GetFloat ("Music");
+			music = PlayerPrefs.GetFloat ("Music", music);
 		}
 		if (PlayerPrefs.HasKey ("Music")) {
 			music = PlayerPrefs.GetFloat ("Music");

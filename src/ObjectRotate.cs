@@ -25,8 +25,7 @@ public class ObjectRotate : MonoBehaviour
         }
     }
     /// <summary>
-    /// Rotation runs only while visible. Disabling the component does not stop an already running
-    /// coroutine, and re-enabling it starts an additional one.
+    /// Rotation runs only while visible: leaving the view stops it, and coming back starts it again.
     /// </summary>
     private void OnBecameVisible()
     {
@@ -35,5 +34,6 @@ public class ObjectRotate : MonoBehaviour
     private void OnBecameInvisible()
     {
         enabled = false;
+        StopAllCoroutines();
     }
 }

@@ -44,9 +44,9 @@ public class PlayerMove : MonoBehaviour
 		if(Y > thisT.position.y) // THERE'S MOVEMENT
 		{
 			GV.playerVel = 0.02f;
-			// Example: Dif 4 gives -1.5 + 1 = -0.5, so the jet is clamped at -0.5 from that point
+			// Example: Dif 2 gives -1.5 + 1 = -0.5, so the jet is clamped at -0.5 from that point
 			// on.
-			if(-1.5f + Dif/4f > -0.5f)
+			if(-1.5f + Dif/2f > -0.5f)
 			{	
 				Scale(-0.5f);
 			}

@@ -87,7 +87,7 @@ public class ShipMovement : MonoBehaviour
 			shieldText = shieldText - Damage;
 			ActualizeHealt();
 		}
-		else if (armorText > Damage) // IF YOU PASS THE SHIELD
+		else if (shieldText + armorText > Damage) // IF YOU PASS THE SHIELD
 		{
 			// The remaining shield absorbs part of the hit, and only the rest reaches the armour.
 			// For example, shield 5, armour 20 and damage 8 leave armour at 17.

@@ -20,6 +20,10 @@ public class UI_MissionCompleted : MonoBehaviour {
 	/// Credits from earlier missions, read once when this object wakes.
 	/// </summary>
 	int cumulative;
+	/// <summary>
+	/// Set once the achievements count this mission, so a share's recount does not count it again.
+	/// </summary>
+	bool counted;
 
 	
 	///<summary>
@@ -50,6 +54,8 @@ public class UI_MissionCompleted : MonoBehaviour {
 		// Makes the selection screen reroll this mission slot when it is next shown.
 		GV.misionComplet = true;
 		GV.playerVel = 0.0f;
+		// A share's recount replaces a count-up that is still running.
+		StopAllCoroutines ();
 		StartCoroutine (GoScore());
 		missionCredits.text = "+ " + (GV.misionDificultad [GV.misionSelection] * 100).ToString ();
 		//Actualizar estrellas de dificultad
@@ -151,6 +157,10 @@ public class UI_MissionCompleted : MonoBehaviour {
 			(bool success) => {
 				return;
 			});
+		if (counted) {
+			return;
+		}
+		counted = true;
 
 		//Logro de 100 misiones
 		GooglePlayGames.PlayGamesPlatform.Instance.IncrementAchievement (
@@ -202,9 +212,11 @@ public class UI_MissionCompleted : MonoBehaviour {
 	private void ShareCallback (IShareResult result) {
 		if (result.Cancelled || !string.IsNullOrEmpty (result.Error)) {
 			Debug.Log ("ShareLink Error: " + result.Error);
-		} else if (!string.IsNullOrEmpty (result.PostId)) {
-			Debug.Log (result.PostId);
 		} else {
+			// With or without a post id, the share earns the 1000 points its text tells of.
+			if (!string.IsNullOrEmpty (result.PostId)) {
+				Debug.Log (result.PostId);
+			}
 			GV.score += 1000;
 			Go ();
 			Debug.Log ("ShareLink success!");

@@ -46,6 +46,8 @@ public class UI_Over : MonoBehaviour
 		
 		GV.playerVel = 0;
 
+		// A share's recount replaces a count-up that is still running.
+		StopAllCoroutines();
 		StartCoroutine(GoScore());
 
 		// The total grows by this run's score on top of the value cached in Awake.
@@ -160,16 +162,16 @@ public class UI_Over : MonoBehaviour
 		{
 			Debug.Log("ShareLink Error: "+result.Error);
 		}
-		else if (!String.IsNullOrEmpty(result.PostId))
-		{
-			// Print post identifier of the shared content
-			Debug.Log(result.PostId);
-		}
 		else
 		{
+			// With or without a post id, the share earns the 1000 points its text tells of.
+			if (!String.IsNullOrEmpty(result.PostId))
+			{
+				// Print post identifier of the shared content
+				Debug.Log(result.PostId);
+			}
 			GV.score += 1000;
 			Go();
-			// Share succeeded without postID
 			Debug.Log("ShareLink success!");
 		}
 	}

@@ -30,8 +30,8 @@ public class Weapon5P2 : MonoBehaviour {
 
 	IEnumerator Play () {
 		while(true) {
-			// The search and the beam end only move while mp_Manager.add equals 2; point 0 still
-			// follows the ship every frame.
+			// The search and the beam end only move while mp_Manager.add equals 2; with another
+			// add-on the beam collapses onto the ship. Point 0 follows the ship every frame.
 			if(GPGS_Manager.mp_Manager.add == 2) {
 				if(nTime < Time.time) {
 					nTime = Time.time + 0.5f;
@@ -61,7 +61,9 @@ public class Weapon5P2 : MonoBehaviour {
 					// With no target the beam shrinks to a zero-length line at the ship.
 					thisLR.SetPosition(1, thisT.position);
 				}
-			}				
+			} else {
+				thisLR.SetPosition(1, thisT.position);
+			}
 			thisLR.SetPosition(0, thisT.position);
 			yield return null;
 		}

@@ -74,7 +74,7 @@ namespace UnityEngine {
 
 		public static bool HasKey (string key) { return values.ContainsKey (key); }
 		public static int GetInt (string key) { return values.TryGetValue (key, out object v) && v is int i ? i : 0; }
-		public static float GetFloat (string key) { return values.TryGetValue (key, out object v) && v is float f ? f : 0f; }
+		public static float GetFloat (string key, float defaultValue = 0f) { return values.TryGetValue (key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString (string key) { return values.TryGetValue (key, out object v) && v is string s ? s : ""; }
 		public static void SetInt (string key, int value) { values[key] = value; }
 		public static void SetFloat (string key, float value) { values[key] = value; }

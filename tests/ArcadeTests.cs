@@ -197,6 +197,8 @@ public class ArcadeTests {
 		Assert.True (Play.Shown ("P1_Ship0Shield(Clone)"));
 		Host.Wait (2f);
 		Assert.Equal ((8f, 80f), (Num ("Shield"), Num ("Armor")));
+		Ship.DeductHealth (85);
+		Assert.Equal ((0f, 3f), (Num ("Shield"), Num ("Armor")));
 	}
 
 	[Fact] // Job 16

@@ -149,7 +149,10 @@ public class FlowTests {
 		Assert.Equal (score, Social.Scores["YOUR_LEADERBOARD_ID_1"]);
 		Play.Do ("MissionCompleted ShareF");
 		Assert.Contains ("Mission Complete ¡¡ I've got " + (score + 1000) + " points", FB.SharedLinks.Single ().ContentDescription);
-		Assert.Equal (score, GV.score);
+		Host.Wait (6f);
+		Assert.Equal ((1300 + score + 1000).ToString (), Play.Text ("Credits"));
+		Assert.Equal (score + 1000, PlayerPrefs.GetInt ("CreditsCumulative"));
+		Assert.Equal (1, GooglePlayGames.PlayGamesPlatform.AchievementSteps["YOUR_ACHIEVEMENT_ID_4"]);
 	}
 
 	[Fact] // Job 21: the boss ending, and death
@@ -173,18 +176,21 @@ public class FlowTests {
 		Arcade ("SPANISH");
 		GV.score = 500;
 		Die ();
-		Play.Do ("wait 0.5", "UI_Level NoContinue", "wait 6");
+		Play.Do ("wait 0.5", "UI_Level NoContinue", "wait 1.5");
 		FB.RefuseLogIn = true;
 		Play.Do ("GameOver ShareF");
 		Assert.Contains ("User cancelled login", Play.Lines);
 		Assert.Empty (FB.SharedLinks);
 		FB.RefuseLogIn = false;
 		FB.SharePostId = null;
+		int shared = Play.Lines.Count;
 		Play.Do ("GameOver ShareF");
 		Assert.Contains ("local_user", Play.Lines);
 		Assert.Contains ("He conseguido 1500 puntos", FB.SharedLinks.Single ().ContentDescription);
 		Host.Wait (6f);
 		Assert.Equal ("1500", Play.Text ("Points"));
+		int[] counted = Play.Lines.Skip (shared).Where (l => l.StartsWith ("[Points] ")).Select (l => int.Parse (l.Substring (9))).ToArray ();
+		Assert.Equal (counted.OrderBy (n => n), counted);
 		Assert.Equal (1500, PlayerPrefs.GetInt ("ScoreLevel"));
 		Assert.Contains ("ShareLink success!", Play.Lines);
 	}

@@ -94,6 +94,8 @@ public class MenuTests {
 		Assert.Equal (0.2f, Play.Obj ("Menu").GetComponent<AudioSource> ().volume);
 		Play.Do ("Menu OptionsButton");
 		Assert.Equal (0.7f, Play.Obj ("FxVol").GetComponent<Slider> ().value);
+		Play.Do ("set MusicVol 0", "Menu BackOptions", "Menu PlayButton", "Menu ArcadeMode", "wait 3");
+		Assert.False (Play.Obj ("UI_Level").GetComponent<AudioSource> ().isPlaying);
 	}
 
 	[Fact]

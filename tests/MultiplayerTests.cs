@@ -1,6 +1,7 @@
 // Job 23: two players over the Play Games room stand-in.
 using System;
 using System.Linq;
+using System.Reflection;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -27,6 +28,8 @@ public class MultiplayerTests {
 		Assert.Single (Play.Lines, "Play Games: waiting room");
 		Assert.Equal (new[] { 0, 5 }, Room.Sent.Select (b => BitConverter.ToInt32 (b, 0)));
 		Assert.Equal (Mp.numClient, Sent (5)[0][1]);
+		Room.OpponentSends (Host.Record (2, 1));
+		Assert.Equal (1, Mp.add);
 		Room.OpponentSends (Host.Record (0, 1));
 		Room.OpponentSends (Host.Record (5, -1));
 		Assert.Equal (1, Mp.connecting);
@@ -64,6 +67,14 @@ public class MultiplayerTests {
 		Assert.True (p2.fireShip[2].activeSelf && !p2.fireShip[0].activeSelf);
 		Room.OpponentSends (Host.Record (2, 1));
 		Assert.True (Play.Shown ("P2_ShipAdd1(Clone)") && !Play.Shown ("P2_ShipAdd0(Clone)"));
+		Room.OpponentSends (Host.Record (2, 2));
+		LineRenderer ray = Play.Get<Weapon5P2> ().GetComponent<LineRenderer> ();
+		SP.mine[0].position = ray.transform.position + new Vector3 (20, 20, 0);
+		SP.mine[0].gameObject.SetActive (true);
+		for (int i = 0; i < 30 && !Play.Shown ("Hit11(Clone)"); i++) Host.Frame ();
+		Room.OpponentSends (Host.Record (2, 1));
+		Host.Frame ();
+		Assert.Equal (ray.transform.position, ray.positions[1]);
 		Room.OpponentSends (Host.Record (4, 3));
 		Assert.Equal (3, Mp.wLvl);
 		Room.OpponentSends (Host.Record (7, 0));
@@ -93,6 +104,20 @@ public class MultiplayerTests {
 		Assert.Single (Sent (8));
 		Host.Wait (42);
 		Assert.Equal (5, Sent (13).First ()[1]);
+	}
+
+	[Fact]
+	public void RemoteKillsScoreAndDropAsTheLocalKillsDo () {
+		ToGame (-1);
+		FieldInfo kills = typeof (DropSpawn).GetField ("enemyCount", BindingFlags.NonPublic | BindingFlags.Instance);
+		foreach (int kind in new[] { 12, 10, 1 }) SP.enemyType[kind][0].gameObject.SetActive (true);
+		int score = GV.score, counted = (int)kills.GetValue (DropSpawn.Drop);
+		Room.OpponentSends (Host.Record (9, Play.Get<EnemyAI_14Add> ().shipID, 1));
+		Assert.Equal ((score + 35 + GV.difficulty, counted + 1), (GV.score, (int)kills.GetValue (DropSpawn.Drop)));
+		Room.OpponentSends (Host.Record (9, Play.Get<EnemyAI_12Add> ().shipID, 1));
+		Assert.Equal ((score + 75 + 2 * GV.difficulty, counted + 1), (GV.score, (int)kills.GetValue (DropSpawn.Drop)));
+		Room.OpponentSends (Host.Record (9, SP.enemyType[1][0].GetComponent<EnemyFinalAI_0> ().shipID, 0));
+		Assert.Equal (counted + 2, (int)kills.GetValue (DropSpawn.Drop));
 	}
 
 	[Fact]

@@ -110,14 +110,15 @@ public class MultiplayerTests {
 	public void RemoteKillsScoreAndDropAsTheLocalKillsDo () {
 		ToGame (-1);
 		FieldInfo kills = typeof (DropSpawn).GetField ("enemyCount", BindingFlags.NonPublic | BindingFlags.Instance);
+		int Kills () => (int)kills.GetValue (DropSpawn.Drop);
 		foreach (int kind in new[] { 12, 10, 1 }) SP.enemyType[kind][0].gameObject.SetActive (true);
-		int score = GV.score, counted = (int)kills.GetValue (DropSpawn.Drop);
+		int score = GV.score, counted = Kills ();
 		Room.OpponentSends (Host.Record (9, Play.Get<EnemyAI_14Add> ().shipID, 1));
-		Assert.Equal ((score + 35 + GV.difficulty, counted + 1), (GV.score, (int)kills.GetValue (DropSpawn.Drop)));
+		Assert.Equal ((score + 35 + GV.difficulty, counted + 1), (GV.score, Kills ()));
 		Room.OpponentSends (Host.Record (9, Play.Get<EnemyAI_12Add> ().shipID, 1));
-		Assert.Equal ((score + 75 + 2 * GV.difficulty, counted + 1), (GV.score, (int)kills.GetValue (DropSpawn.Drop)));
+		Assert.Equal ((score + 75 + 2 * GV.difficulty, counted + 1), (GV.score, Kills ()));
 		Room.OpponentSends (Host.Record (9, SP.enemyType[1][0].GetComponent<EnemyFinalAI_0> ().shipID, 0));
-		Assert.Equal (counted + 2, (int)kills.GetValue (DropSpawn.Drop));
+		Assert.Equal (counted + 2, Kills ());
 	}
 
 	[Fact]
